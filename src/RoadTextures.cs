@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class RoadTextures : MonoBehaviour
+{
+    public Texture REdBlack;
+    public Texture Black;
+    void Start()
+    {
+        if(PlayerPrefs.GetInt("level") == 1)
+        {
+            gameObject.GetComponent<Renderer>().material.mainTexture = REdBlack;
+        }
+        if (PlayerPrefs.GetInt("level") == 2)
+        {
+            gameObject.GetComponent<Renderer>().material.mainTexture = Black;
+        }
+    }
+    void Update()
+    {
+
+    }
+}

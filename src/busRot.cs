@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class busRot : MonoBehaviour
+{
+    float speed = 50f;
+    void Update()
+    {
+        transform.Rotate(speed * Vector3.up * -1);
+    }
+}
