@@ -85,8 +85,9 @@ public class MainUiControl : MonoBehaviour {
 
 	public void FreeMod()
 	{
-		// Free mode stores 4, a value the picker never writes. Update rewrites Truckk whenever
-		// Counter is 1..4.
+		// Free mode stores 4, a value the picker never writes, and clears Counter so that Update,
+		// which rewrites Truckk whenever Counter is 1..4, keeps it.
+		Counter=0;
 		PlayerPrefs.SetInt("Truckk", 4);
 		AdsScript.RemoveBottomRightNativeAd();
 		AdsScript.RemoveTopRightBanner();

@@ -185,7 +185,7 @@ public class PlayerPosition : MonoBehaviour {
 
 			}
 		}
-		if (PlayerPrefs.GetInt ("Level") == 2) {
+		else if (PlayerPrefs.GetInt ("Level") == 2) {
 
 			if (lap == 3 && posi == 1) {
 				Time.timeScale = 0;

@@ -6,11 +6,11 @@ public class RoadTextures : MonoBehaviour
     public Texture Black;
     void Start()
     {
-        if(PlayerPrefs.GetInt("level") == 1)
+        if(PlayerPrefs.GetInt("Level") == 1)
         {
             gameObject.GetComponent<Renderer>().material.mainTexture = REdBlack;
         }
-        if (PlayerPrefs.GetInt("level") == 2)
+        if (PlayerPrefs.GetInt("Level") == 2)
         {
             gameObject.GetComponent<Renderer>().material.mainTexture = Black;
         }
