@@ -27,18 +27,60 @@ public static class AdsScript
         Admob.Instance().removeNativeBanner(instanceName);
     }
 
-    public static void ShowTopLeftBanner() { ShowNative(AdPosition.TOP_LEFT, "Native1"); }
-    public static void ShowBottomLeftBanner() { ShowNative(AdPosition.BOTTOM_LEFT, "Native2"); }
-    public static void ShowCenterNativeAd() { ShowNative(AdPosition.MIDDLE_CENTER, "Native3"); }
-    public static void ShowTopRightBanner() { ShowNative(AdPosition.TOP_RIGHT, "Native4"); }
-    public static void ShowBottomRightBanner() { ShowNative(AdPosition.BOTTOM_RIGHT, "Native5"); }
+    public static void ShowTopLeftBanner()
+    {
+        ShowNative(AdPosition.TOP_LEFT, "Native1");
+    }
 
-    public static void RemoveTopLeftNativeAd() { RemoveNative("Native1"); }
-    public static void RemoveBottomLeftBanner() { RemoveNative("Native2"); }
-    public static void RemoveCenterBanner() { RemoveNative("Native3"); }
-    public static void RemoveTopRightBanner() { RemoveNative("Native4"); }
-    public static void RemoveBottomRightBanner() { RemoveNative("Native5"); }
-    public static void RemoveBottomRightNativeAd() { RemoveNative("Native5"); }
+    public static void ShowBottomLeftBanner()
+    {
+        ShowNative(AdPosition.BOTTOM_LEFT, "Native2");
+    }
+
+    public static void ShowCenterNativeAd()
+    {
+        ShowNative(AdPosition.MIDDLE_CENTER, "Native3");
+    }
+
+    public static void ShowTopRightBanner()
+    {
+        ShowNative(AdPosition.TOP_RIGHT, "Native4");
+    }
+
+    public static void ShowBottomRightBanner()
+    {
+        ShowNative(AdPosition.BOTTOM_RIGHT, "Native5");
+    }
+
+    public static void RemoveTopLeftNativeAd()
+    {
+        RemoveNative("Native1");
+    }
+
+    public static void RemoveBottomLeftBanner()
+    {
+        RemoveNative("Native2");
+    }
+
+    public static void RemoveCenterBanner()
+    {
+        RemoveNative("Native3");
+    }
+
+    public static void RemoveTopRightBanner()
+    {
+        RemoveNative("Native4");
+    }
+
+    public static void RemoveBottomRightBanner()
+    {
+        RemoveNative("Native5");
+    }
+
+    public static void RemoveBottomRightNativeAd()
+    {
+        RemoveNative("Native5");
+    }
 
     /// <summary>Shows the AdMob interstitial when one is ready and asks for the next.</summary>
     public static void ShowAdmob()
