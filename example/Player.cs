@@ -67,7 +67,7 @@ public static class Player
                 Drive(int.Parse(arg), lines);
                 break;
             case "enter":
-                var truck = GameObject.FindGameObjectsWithTag("Truck").FirstOrDefault();
+                var truck = Truck();
                 var trigger = Host.Objects.FirstOrDefault(o => o.name == arg);
                 if (truck == null || trigger == null || !Host.Enter(truck, trigger)) lines.Add(arg + " takes no truck now");
                 Run(2);
@@ -89,10 +89,13 @@ public static class Player
         for (var i = 0; i < frames; i++) Host.Frame(Frame);
     }
 
+    /// <summary>The player's truck: the one active object tagged Truck.</summary>
+    static GameObject Truck() => GameObject.FindGameObjectsWithTag("Truck").FirstOrDefault();
+
     /// <summary>Takes the player's truck to each next waypoint in turn; a frozen truck stays.</summary>
     static void Drive(int count, List<string> lines)
     {
-        var player = GameObject.FindGameObjectsWithTag("Truck").FirstOrDefault()?.GetComponent<PlayerPosition>();
+        var player = Truck()?.GetComponent<PlayerPosition>();
         var container = UnityEngine.Object.FindObjectOfType(typeof(RCCAIWaypointsContainer)) as RCCAIWaypointsContainer;
         if (player == null || !container)
             lines.Add("no race to drive in");
