@@ -70,6 +70,8 @@ public class MainUiControl : MonoBehaviour {
 	public void ChampionMod()
 	{
 		Counter=1;
+		Nextt.interactable=true;
+		BackB.interactable=false;
 		Truck1.SetActive(true);
 		Truck2.SetActive(false);
 		Truck3.SetActive(false);

@@ -177,6 +177,7 @@ public class PlayerPosition : MonoBehaviour {
 				LevelComplete.SetActive (true);
 
 			} else if (lap == 2 && posi > 1) {
+				Time.timeScale = 0;
 				AdsScript.ShowAdOnLevelFail ();
 
 				AdsScript.ShowBottomLeftBanner ();
@@ -199,6 +200,7 @@ public class PlayerPosition : MonoBehaviour {
 				LevelComplete.SetActive (true);
 
 			} else if (lap == 3 && posi > 1) {
+				Time.timeScale = 0;
 				AdsScript.ShowAdOnLevelFail ();
 
 				AdsScript.ShowBottomLeftBanner ();
@@ -219,6 +221,7 @@ public class PlayerPosition : MonoBehaviour {
 				LevelComplete.SetActive (true);
 
 			} else if (lap == 4 && posi > 1) {
+				Time.timeScale = 0;
 				AdsScript.ShowAdOnLevelFail ();
 
 				AdsScript.ShowBottomLeftBanner ();

@@ -29,7 +29,7 @@ public class TimerScript : MonoBehaviour
         while (count < 4)
         {
             yield return new WaitForSeconds(Xy);
-            CountDown.text = "" + count;
+            CountDown.text = "" + (4 - count);
             Particlee.SetActive(true);
             count++;
         }        

@@ -74,6 +74,12 @@ public class MenuTests : Game
         Assert.False(Get<Button>("Canvas/TruckSelection/Next").interactable);
         Assert.Equal(5, PlayerPrefs.GetInt("Truckk"));
 
+        Play("MainUiControl.Select", "MainUiControl.Backk", "MainUiControl.ChampionMod");
+        Assert.True(Get<Button>("Canvas/TruckSelection/Next").interactable);
+        Assert.False(Get<Button>("Canvas/TruckSelection/Back").interactable);
+        Play("MainUiControl.Next", "MainUiControl.Next", "MainUiControl.Next");
+        Assert.True(On("Canvas/TruckSelection/Truck4"));
+
         Play("MainUiControl.Back", "MainUiControl.Back", "MainUiControl.Back");
         Assert.True(On("Canvas/TruckSelection/Truck1"));
         Assert.False(Get<Button>("Canvas/TruckSelection/Back").interactable);
@@ -170,16 +176,13 @@ public class MenuTests : Game
         var orbit = Find("MenuCamera").transform;
         var spin = Find("TurnCamera").transform;
         var bus = Find("Bus").transform;
-        var (orbitAt, spinAt, spinFacing) = (orbit.position, spin.position, spin.forward);
+        var (orbitAt, spinAt, spinFacing, busFacing) = (orbit.position, spin.position, spin.forward, bus.forward);
 
         Play("wait:1");
         Assert.Equal(20, Turned(orbitAt, orbit.position), 1);
         Assert.Equal(10.44, orbit.position.magnitude, 2);
         Assert.Equal(spinAt.ToString(), spin.position.ToString());
         Assert.Equal(30, Turned(spinFacing, spin.forward), 1);
-
-        var busFacing = bus.forward;
-        Play("wait:0.03125");
         Assert.Equal(50, Turned(busFacing, bus.forward), 1);
     }
 }

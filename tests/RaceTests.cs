@@ -42,18 +42,18 @@ public class RaceTests : Game
     }
 
     [Fact]
-    public void Countdown_shows_one_two_three_go_two_and_a_half_seconds_apart_then_hides()
+    public void Countdown_shows_three_two_one_go_two_and_a_half_seconds_apart_then_hides()
     {
         ToRace(1);
         var countdown = Get<GUIText>("Hud/CountDown");
         Assert.True(countdown.enabled);
         Play("wait:2.5");
-        Assert.Equal("1", countdown.text);
+        Assert.Equal("3", countdown.text);
         Assert.True(On("Particles"));
         Play("wait:2.5");
         Assert.Equal("2", countdown.text);
         Play("wait:2.5");
-        Assert.Equal("3", countdown.text);
+        Assert.Equal("1", countdown.text);
         Play("wait:2.5");
         Assert.Equal("Go", countdown.text);
         Assert.False(On("Particles"));
@@ -106,17 +106,14 @@ public class RaceTests : Game
     }
 
     [Fact]
-    public void A_race_lost_at_the_last_lap_shows_failure_and_a_later_lap_does_not_win_level_one()
+    public void A_race_lost_at_the_last_lap_stops_time_fails_once_and_overtaking_after_does_not_win()
     {
         ToRace(1);
-        Play("wait:100", "drive:8");
-        Assert.Equal("5/5", Get<Text>("Hud/Position").text);
+        var said = Play("wait:83", "drive:8", "drive:2");
         Assert.True(On("Hud/LevelFailed"));
         Assert.False(On("Hud/LevelComplete"));
-
-        Play("drive:8");
-        Assert.Equal("1/5", Get<Text>("Hud/Position").text);
-        Assert.False(On("Hud/LevelComplete"));
+        Assert.Equal(0, Time.timeScale);
+        Assert.Single(said, l => l == "ad: StartApp interstitial shown");
         Assert.Equal(1, PlayerPrefs.GetInt("Level"));
     }
 
