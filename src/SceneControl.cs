@@ -36,7 +36,7 @@ public class SceneControl : MonoBehaviour
             for (int i = 0; i < tex0.Length; i++)
             {
                 splatPrototypes[i] = new SplatPrototype();
-                splatPrototypes[i].texture = (Texture2D)tex0[i];
+                splatPrototypes[i].texture = tex0[i];
             }
             Terrainn.terrainData.splatPrototypes = splatPrototypes;
 
@@ -48,7 +48,7 @@ public class SceneControl : MonoBehaviour
             for (int i = 0; i < tex1.Length; i++)
             {
                 splatPrototypes[i] = new SplatPrototype();
-                splatPrototypes[i].texture = (Texture2D)tex1[i];
+                splatPrototypes[i].texture = tex1[i];
             }
             Terrainn.terrainData.splatPrototypes = splatPrototypes;
         }
@@ -59,7 +59,7 @@ public class SceneControl : MonoBehaviour
             for (int i = 0; i < tex2.Length; i++)
             {
                 splatPrototypes[i] = new SplatPrototype();
-                splatPrototypes[i].texture = (Texture2D)tex2[i];
+                splatPrototypes[i].texture = tex2[i];
             }
             Terrainn.terrainData.splatPrototypes = splatPrototypes;
         }
@@ -70,7 +70,7 @@ public class SceneControl : MonoBehaviour
             for (int i = 0; i < tex3.Length; i++)
             {
                 splatPrototypes[i] = new SplatPrototype();
-                splatPrototypes[i].texture = (Texture2D)tex3[i];
+                splatPrototypes[i].texture = tex3[i];
             }
             Terrainn.terrainData.splatPrototypes = splatPrototypes;
         }
@@ -81,7 +81,7 @@ public class SceneControl : MonoBehaviour
             for (int i = 0; i < tex0.Length; i++)
             {
                 splatPrototypes[i] = new SplatPrototype();
-                splatPrototypes[i].texture = (Texture2D)tex0[i];
+                splatPrototypes[i].texture = tex0[i];
             }
             Terrainn.terrainData.splatPrototypes = splatPrototypes;
         }
@@ -92,7 +92,7 @@ public class SceneControl : MonoBehaviour
             for (int i = 0; i < tex1.Length; i++)
             {
                 splatPrototypes[i] = new SplatPrototype();
-                splatPrototypes[i].texture = (Texture2D)tex1[i];
+                splatPrototypes[i].texture = tex1[i];
             }
             Terrainn.terrainData.splatPrototypes = splatPrototypes;
         }
@@ -104,7 +104,7 @@ public class SceneControl : MonoBehaviour
             for (int i = 0; i < tex2.Length; i++)
             {
                 splatPrototypes[i] = new SplatPrototype();
-                splatPrototypes[i].texture = (Texture2D)tex2[i];
+                splatPrototypes[i].texture = tex2[i];
             }
             Terrainn.terrainData.splatPrototypes = splatPrototypes;
         }
@@ -115,7 +115,7 @@ public class SceneControl : MonoBehaviour
             for (int i = 0; i < tex3.Length; i++)
             {
                 splatPrototypes[i] = new SplatPrototype();
-                splatPrototypes[i].texture = (Texture2D)tex3[i];
+                splatPrototypes[i].texture = tex3[i];
             }
             Terrainn.terrainData.splatPrototypes = splatPrototypes;
         }
@@ -126,7 +126,7 @@ public class SceneControl : MonoBehaviour
             for (int i = 0; i < tex0.Length; i++)
             {
                 splatPrototypes[i] = new SplatPrototype();
-                splatPrototypes[i].texture = (Texture2D)tex0[i];
+                splatPrototypes[i].texture = tex0[i];
             }
             Terrainn.terrainData.splatPrototypes = splatPrototypes;
         }
@@ -137,7 +137,7 @@ public class SceneControl : MonoBehaviour
             for (int i = 0; i < tex1.Length; i++)
             {
                 splatPrototypes[i] = new SplatPrototype();
-                splatPrototypes[i].texture = (Texture2D)tex1[i];
+                splatPrototypes[i].texture = tex1[i];
             }
             Terrainn.terrainData.splatPrototypes = splatPrototypes;
         }

@@ -6,6 +6,6 @@ public class TargetMinimap : MonoBehaviour
 
     void LateUpdate()
     {
-        this.transform.position = new Vector3(Target.position.x, Target.position.y, Target.position.z);
+        this.transform.position = Target.position;
     }
 }
