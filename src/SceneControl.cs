@@ -3,13 +3,13 @@ using UnityEngine;
 public class SceneControl : MonoBehaviour
 {
     public GameObject Truck1, Truck2, Truck3, Truck4, Truck1CAm, Truck2Cam, Truck3Cam, Truck4Cam, AI1, AI2, AI3, AI4, BreakZones, wayPoints, TempraryCamera,CamButton;
-    bool s;
+    bool CamButtonShown;
     public static bool CountFinish;
     float Timer;
     bool Camm;
     public Material RoadMaterial,  SkyBox, SkyBox2, SkyBox3;
     public Texture Green, Snow, OffRoad, GreenOffroad;
-    bool Truck1Camr, Truck2Camr, Truck3Camr, Truck4Camr, Common, Function;
+    bool UseTruck1Cam, UseTruck2Cam, UseTruck3Cam, UseTruck4Cam, SwitchCamera, RaceStarting;
     public Texture2D[] tex0;
     public Texture2D[] tex1;
     public Texture2D[] tex2;
@@ -20,7 +20,7 @@ public class SceneControl : MonoBehaviour
         CamButton.SetActive(false);
         Camm = false;
         TempraryCamera.SetActive(true);
-        s = false;
+        CamButtonShown = false;
         AI1.GetComponent<RCCAICarController>().enabled = false;
         AI2.GetComponent<RCCAICarController>().enabled = false;
         AI3.GetComponent<RCCAICarController>().enabled = false;
@@ -144,7 +144,7 @@ public class SceneControl : MonoBehaviour
 
         if (PlayerPrefs.GetInt("Truckk") == 1)
         {
-            Truck1Camr = true;
+            UseTruck1Cam = true;
             Truck1.SetActive(true);
             Truck2.SetActive(false);
             Truck3.SetActive(false);
@@ -154,7 +154,7 @@ public class SceneControl : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt("Truckk") == 2)
         {
-            Truck2Camr = true;
+            UseTruck2Cam = true;
             Truck1.SetActive(false);
             Truck2.SetActive(true);
             Truck3.SetActive(false);
@@ -163,7 +163,7 @@ public class SceneControl : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt("Truckk") == 3)
         {
-            Truck3Camr = true;
+            UseTruck3Cam = true;
             Truck1.SetActive(false);
             Truck2.SetActive(false);
             Truck3.SetActive(true);
@@ -172,7 +172,7 @@ public class SceneControl : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt("Truckk") == 5)
         {
-            Truck4Camr = true;
+            UseTruck4Cam = true;
             Truck1.SetActive(false);
             Truck2.SetActive(false);
             Truck3.SetActive(false);
@@ -201,44 +201,44 @@ public class SceneControl : MonoBehaviour
     void Update()
     {
         Timer += Time.deltaTime;
-        if (Timer > 10 && !s)
+        if (Timer > 10 && !CamButtonShown)
         {
-            Common = true;
+            SwitchCamera = true;
         }
-        if (Timer > 11 && !s)
+        if (Timer > 11 && !CamButtonShown)
         {
-            s = true;
+            CamButtonShown = true;
             CamButton.SetActive(true);
         }
-        if (Truck1Camr && Common)
+        if (UseTruck1Cam && SwitchCamera)
         {
-            Function = true;
+            RaceStarting = true;
             TempraryCamera.SetActive(false);
             Truck1CAm.SetActive(true);
-            Common = false;
+            SwitchCamera = false;
         }
-        if (Truck2Camr && Common)
+        if (UseTruck2Cam && SwitchCamera)
         {
-            Function = true;
+            RaceStarting = true;
             TempraryCamera.SetActive(false);
             Truck2Cam.SetActive(true);
-            Common = false;
+            SwitchCamera = false;
         }
-        if (Truck3Camr && Common)
+        if (UseTruck3Cam && SwitchCamera)
         {
-            Function = true;
+            RaceStarting = true;
             TempraryCamera.SetActive(false);
             Truck3Cam.SetActive(true);
-            Common = false;
+            SwitchCamera = false;
         }
-        if (Truck4Camr && Common)
+        if (UseTruck4Cam && SwitchCamera)
         {
-            Function = true;
+            RaceStarting = true;
             TempraryCamera.SetActive(false);
             Truck4Cam.SetActive(true);
-            Common = false;
+            SwitchCamera = false;
         }
-        if (Function && Timer > 10)
+        if (RaceStarting && Timer > 10)
         {
             AI1.GetComponent<RCCAICarController>().enabled = true;
             AI2.GetComponent<RCCAICarController>().enabled = true;
@@ -246,13 +246,13 @@ public class SceneControl : MonoBehaviour
             AI4.GetComponent<RCCAICarController>().enabled = true;
 
         }
-        if (Function && Timer > 13)
+        if (RaceStarting && Timer > 13)
         {
             Truck1.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
             Truck2.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
             Truck3.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
             Truck4.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-            Function = false;
+            RaceStarting = false;
         }
     }
 }
