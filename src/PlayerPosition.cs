@@ -10,14 +10,14 @@ using UnityEngine.Advertisements;
 public class PlayerPosition : MonoBehaviour {
 	public GameObject LevelComplete;
 	public GameObject LevelFailed;
-	bool PositionHan = false;
+	bool PositionHandled = false;
 	GameObject[] AICars;
 	int[] AI2;
 	/// <summary>
 	/// Race position from 1 to 5: starts at 1 and goes up by one for each computer car counted as
 	/// ahead.
 	/// </summary>
-	int posi=1;
+	int racePosition=1;
 	public Text Lapp;
 	public Text pos;
 	private RCCCarControllerV2 carController;
@@ -34,19 +34,19 @@ public class PlayerPosition : MonoBehaviour {
 
 	float resltMAg;
 	/// <summary>
-	/// One flag per computer car, true while that car is counted in posi, so it is added or removed
-	/// only once.
+	/// One flag per computer car, true while that car is counted in racePosition, so it is added or
+	/// removed only once.
 	/// </summary>
-	private bool increAded=false;
-	private bool increAded1=false;
-	private bool increAded2=false;
-	private bool increAded3=false;
+	private bool incrementAdded=false;
+	private bool incrementAdded1=false;
+	private bool incrementAdded2=false;
+	private bool incrementAdded3=false;
 	bool Ads;
 
 	void Start (){
 		AdsScript.ShowTopLeftBanner ();
 		Ads = false;
-		PositionHan = false;
+		PositionHandled = false;
 		LevelFailed.SetActive (false);
 		LevelComplete.SetActive (false);
 		carController = GetComponent<RCCCarControllerV2> ();
@@ -77,37 +77,37 @@ public class PlayerPosition : MonoBehaviour {
 		AICars = GameObject.FindGameObjectsWithTag ("Vehicl");
 
 		// A car counts as ahead only with strictly more waypoints and drops out only with strictly
-		// fewer, so a tie leaves posi unchanged.
-		if (totalWaypointPassed < AICars [0].GetComponent<RCCAICarController> ().totalWaypointPassed && !increAded) {
-			posi++;
-			increAded = true;
-		} else if (totalWaypointPassed > AICars [0].GetComponent<RCCAICarController> ().totalWaypointPassed && increAded) {
-			increAded = false;
-			posi--;
+		// fewer, so a tie leaves racePosition unchanged.
+		if (totalWaypointPassed < AICars [0].GetComponent<RCCAICarController> ().totalWaypointPassed && !incrementAdded) {
+			racePosition++;
+			incrementAdded = true;
+		} else if (totalWaypointPassed > AICars [0].GetComponent<RCCAICarController> ().totalWaypointPassed && incrementAdded) {
+			incrementAdded = false;
+			racePosition--;
 		}
-		if (totalWaypointPassed < AICars [1].GetComponent<RCCAICarController> ().totalWaypointPassed && !increAded1) {
-			posi++;
-			increAded1 = true;
-		} else if (totalWaypointPassed > AICars [1].GetComponent<RCCAICarController> ().totalWaypointPassed && increAded1) {
-			increAded1 = false;
-			posi--;
+		if (totalWaypointPassed < AICars [1].GetComponent<RCCAICarController> ().totalWaypointPassed && !incrementAdded1) {
+			racePosition++;
+			incrementAdded1 = true;
+		} else if (totalWaypointPassed > AICars [1].GetComponent<RCCAICarController> ().totalWaypointPassed && incrementAdded1) {
+			incrementAdded1 = false;
+			racePosition--;
 		}
-		if (totalWaypointPassed < AICars [2].GetComponent<RCCAICarController> ().totalWaypointPassed && !increAded2) {
-			posi++;
-			increAded2 = true;
-		} else if (totalWaypointPassed > AICars [2].GetComponent<RCCAICarController> ().totalWaypointPassed && increAded2) {
-			increAded2 = false;
-			posi--;
+		if (totalWaypointPassed < AICars [2].GetComponent<RCCAICarController> ().totalWaypointPassed && !incrementAdded2) {
+			racePosition++;
+			incrementAdded2 = true;
+		} else if (totalWaypointPassed > AICars [2].GetComponent<RCCAICarController> ().totalWaypointPassed && incrementAdded2) {
+			incrementAdded2 = false;
+			racePosition--;
 		}
-		if (totalWaypointPassed < AICars [3].GetComponent<RCCAICarController> ().totalWaypointPassed && !increAded3) {
-			posi++;
-			increAded3 = true;
-		} else if (totalWaypointPassed > AICars [3].GetComponent<RCCAICarController> ().totalWaypointPassed && increAded3) {
-			increAded3 = false;
-			posi--;
+		if (totalWaypointPassed < AICars [3].GetComponent<RCCAICarController> ().totalWaypointPassed && !incrementAdded3) {
+			racePosition++;
+			incrementAdded3 = true;
+		} else if (totalWaypointPassed > AICars [3].GetComponent<RCCAICarController> ().totalWaypointPassed && incrementAdded3) {
+			incrementAdded3 = false;
+			racePosition--;
 		}
 		if (pos != null) {
-			pos.text = posi.ToString () + "/5";
+			pos.text = racePosition.ToString () + "/5";
 		}
 
 	
@@ -163,12 +163,12 @@ public class PlayerPosition : MonoBehaviour {
 		}
 		// Level 1 is 2 laps, level 2 is 3 laps, and every other level is 4.
 		if (PlayerPrefs.GetInt ("Level") == 1) {
-			if (lap == 2 && posi == 1) {
-				// Pausing time stops FixedUpdate, and PositionHan keeps Fun from advancing the
+			if (lap == 2 && racePosition == 1) {
+				// Pausing time stops FixedUpdate, and PositionHandled keeps Fun from advancing the
 				// level more than once.
 				Time.timeScale = 0;
-				if (PositionHan == false) {
-					Fun (); PositionHan = true;
+				if (PositionHandled == false) {
+					Fun (); PositionHandled = true;
 
 				}
 				AdsScript.ShowAdOnLevelCompleteOrPause ();
@@ -176,7 +176,7 @@ public class PlayerPosition : MonoBehaviour {
 				AdsScript.ShowTopLeftBanner ();
 				LevelComplete.SetActive (true);
 
-			} else if (lap == 2 && posi > 1) {
+			} else if (lap == 2 && racePosition > 1) {
 				Time.timeScale = 0;
 				AdsScript.ShowAdOnLevelFail ();
 
@@ -188,10 +188,10 @@ public class PlayerPosition : MonoBehaviour {
 		}
 		else if (PlayerPrefs.GetInt ("Level") == 2) {
 
-			if (lap == 3 && posi == 1) {
+			if (lap == 3 && racePosition == 1) {
 				Time.timeScale = 0;
-				if (PositionHan == false) {
-					Fun (); PositionHan = true;
+				if (PositionHandled == false) {
+					Fun (); PositionHandled = true;
 
 				}
 				AdsScript.ShowAdOnLevelCompleteOrPause ();
@@ -199,7 +199,7 @@ public class PlayerPosition : MonoBehaviour {
 				AdsScript.ShowTopLeftBanner ();
 				LevelComplete.SetActive (true);
 
-			} else if (lap == 3 && posi > 1) {
+			} else if (lap == 3 && racePosition > 1) {
 				Time.timeScale = 0;
 				AdsScript.ShowAdOnLevelFail ();
 
@@ -209,10 +209,10 @@ public class PlayerPosition : MonoBehaviour {
 
 			}
 		} else {
-			if (lap == 4 && posi == 1) {
+			if (lap == 4 && racePosition == 1) {
 				Time.timeScale = 0;
-				if (PositionHan == false) {
-					Fun (); PositionHan = true;
+				if (PositionHandled == false) {
+					Fun (); PositionHandled = true;
 
 				}
 				AdsScript.ShowAdOnLevelCompleteOrPause ();
@@ -220,7 +220,7 @@ public class PlayerPosition : MonoBehaviour {
 				AdsScript.ShowTopLeftBanner ();
 				LevelComplete.SetActive (true);
 
-			} else if (lap == 4 && posi > 1) {
+			} else if (lap == 4 && racePosition > 1) {
 				Time.timeScale = 0;
 				AdsScript.ShowAdOnLevelFail ();
 
