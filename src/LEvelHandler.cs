@@ -21,7 +21,7 @@ public class LEvelHandler : MonoBehaviour {
 	public GameObject Lev10;
 	public GameObject Loading;
 	private int Counter;
-	private bool LevelClickc;
+	private bool PanelChanged;
 	void Start () {
 		Lev1.SetActive(true);
 		Lev2.SetActive(false);
@@ -76,10 +76,10 @@ public class LEvelHandler : MonoBehaviour {
 		}
 	}
 	
-	public void level1(int a)
+	public void level1(int level)
 	{
 		// The chosen level number reaches the game scene through the PlayerPrefs key "Level".
-		PlayerPrefs.SetInt("Level",a);
+		PlayerPrefs.SetInt("Level",level);
 		AdsScript.RemoveTopRightBanner();
 		AdsScript.RemoveBottomRightBanner();
 		// The coroutine is started by name, so renaming LevelClick breaks the load without a
@@ -104,15 +104,15 @@ public class LEvelHandler : MonoBehaviour {
 	{
 		Counter=Counter+1;
 		// A click only moves Counter. Update shows the matching panel on the next frame.
-		LevelClickc=true;
+		PanelChanged=true;
 	}
 	public void BackClick()
 	{
 		Counter=Counter-1;
-		LevelClickc=true;
+		PanelChanged=true;
 	}
 	void Update () {
-		if(LevelClickc==true)
+		if(PanelChanged==true)
 		{
 			if(Counter==1)
 			{
@@ -254,7 +254,7 @@ public class LEvelHandler : MonoBehaviour {
 			{
 				Counter=1;
 			}
-			LevelClickc=false;
+			PanelChanged=false;
 		}
 	}
 }
