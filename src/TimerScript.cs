@@ -9,7 +9,7 @@ public class TimerScript : MonoBehaviour
     void Start()
     {
         Particlee.SetActive(false);
-        StartCoroutine(Timee(2.5f));
+        StartCoroutine(RunCountDown(2.5f));
         CountDown.enabled = true;
     }
 
@@ -23,20 +23,20 @@ public class TimerScript : MonoBehaviour
         }
         
     }
-    IEnumerator Timee(float Xy)
+    IEnumerator RunCountDown(float interval)
     {
         int count = 1;
         while (count < 4)
         {
-            yield return new WaitForSeconds(Xy);
+            yield return new WaitForSeconds(interval);
             CountDown.text = "" + (4 - count);
             Particlee.SetActive(true);
             count++;
         }        
-        yield return new WaitForSeconds(Xy);
+        yield return new WaitForSeconds(interval);
         CountDown.text = "Go";
         Particlee.SetActive(false);
-        yield return new WaitForSeconds(Xy);
+        yield return new WaitForSeconds(interval);
         CountDown.enabled = false;
         
     }
